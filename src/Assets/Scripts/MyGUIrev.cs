@@ -36,6 +36,12 @@ public class MyGUIrev : MonoBehaviour {
 
         _inventoryWindowRect = new Rect(_offset, _offset, buttonWidth*_inventoryCols + 2f*_offset, buttonHeight*_inventoryRows + 2f*_offset);
 
+        // Fill the inventory: one item for each button.
+        for (int i = 0; i < _inventoryRows * _inventoryCols; i++)
+        {
+            PlayerCharacter.Inventory.Add(ItemGenerator.CreateItem());
+        }
+
 	}	
 	
 	// Update is called once per frame
