@@ -59,7 +59,7 @@ public static class TowerScene
         }
     }
 
-    /// <summary>The screen point of a world point, seen by the main camera.</summary>
+    /// <summary>The screen point of a world point, seen by the scene's camera (at x = y = 0, 10 units high).</summary>
     public static Vector3 World(float x, float y) =>
         new Vector3(Screen.width / 2f + x * Screen.height / 10f, Screen.height / 2f + y * Screen.height / 10f, 0f);
 

@@ -117,9 +117,9 @@ public class MonoBehaviour : Component
 public class Transform : Component, IEnumerable
 {
     public Vector3 position;
-    /// <summary>Size of the object's box collider.</summary>
+    /// <summary>The stand-in's own: size of the object's box collider, set by the scene.</summary>
     public Vector3 localScale = new Vector3(1f, 1f, 1f);
-    /// <summary>Turns about the world axes, in degrees, summed (exact for turns about one axis).</summary>
+    /// <summary>The stand-in's own: turns about the world axes in degrees, summed (exact for turns about one axis).</summary>
     public Vector3 eulerAngles;
     public Transform parent;
 

@@ -48,7 +48,7 @@ public struct RaycastHit
 /// <summary>An orthographic camera looking along +z.</summary>
 public class Camera : Component
 {
-    /// <summary>Half the height of the view, in world units.</summary>
+    /// <summary>The stand-in's own: half the height of the view, in world units.</summary>
     public float orthographicSize = 5f;
 
     /// <summary>The camera tagged "MainCamera".</summary>
