@@ -139,6 +139,9 @@ public static class Host
 {
     public static List<GameObject> objects = new List<GameObject>();
 
+    /// <summary>The objects in play that are active.</summary>
+    internal static IEnumerable<GameObject> active => objects.Where(obj => obj.active);
+
     /// <summary>Empties the scene and lets go of the mouse and the keys.</summary>
     public static void Clear()
     {
@@ -153,7 +156,7 @@ public static class Host
     public static void Frame()
     {
         Input.NextFrame();
-        var scripts = objects.Where(obj => obj.active).SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList();
+        var scripts = active.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList();
         foreach (var script in scripts.Where(InPlay))
         {
             if (!script.started)
@@ -167,7 +170,7 @@ public static class Host
         {
             script.Call("OnGUI");
         }
-        foreach (var body in objects.Where(obj => obj.active).Select(obj => obj.rigidbody).Where(body => body != null))
+        foreach (var body in active.Select(obj => obj.rigidbody).Where(body => body != null))
         {
             body.Step();
         }

@@ -53,7 +53,7 @@ public class Camera : Component
 
     /// <summary>The camera tagged "MainCamera".</summary>
     public static Camera main =>
-        Host.objects.Where(obj => obj.active && obj.tag == "MainCamera").Select(obj => obj.Get<Camera>()).FirstOrDefault();
+        Host.active.Where(obj => obj.tag == "MainCamera").Select(obj => obj.Get<Camera>()).FirstOrDefault();
 
     public Vector3 ScreenToWorldPoint(Vector3 position)
     {
@@ -72,7 +72,7 @@ public static class Physics
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
     {
         hitInfo = new RaycastHit();
-        foreach (var collider in Host.objects.Where(obj => obj.active).Select(obj => obj.collider).Where(c => c != null && c.enabled))
+        foreach (var collider in Host.active.Select(obj => obj.collider).Where(c => c != null && c.enabled))
         {
             // The box of the collider's position and scale, cut axis by axis.
             float enter = 0f, exit = distance;
