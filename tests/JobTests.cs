@@ -111,7 +111,8 @@ public class JobTests
     public void PressOnATowerBlockTakesItOut()
     {
         var piece = TowerScene.Drop(0, 0f, -1f);
-        TowerScene.Play(TowerScene.World(0f, -1f), true);
+        TowerScene.Play(TowerScene.World(0f, -1f), true, 2);
+        Assert.Empty(Tower.TowerBlocks);
         TowerScene.Play(TowerScene.World(2f, 2f), false, 2);
 
         Assert.Empty(Tower.TowerBlocks);

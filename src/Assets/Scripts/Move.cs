@@ -24,7 +24,7 @@ public class Move : MonoBehaviour {
        transform.Rotate(Vector3.forward * Input.GetAxis("Horizontal")*rotateSpeed*Time.deltaTime,Space.World); 
        //rotate in right way and direction
 
-       if (Input.GetMouseButton(0)){
+       if (Input.GetMouseButtonDown(0)){
            //Checks if input is from the menu
            if (screenPos.x < Screen.width/10f + (Screen.width / 100f * 2f) && 
                (Screen.height-screenPos.y) < Screen.height/8f * 4f + ((Screen.width / 100f) * 2f))   {
