@@ -4,14 +4,12 @@ public class BlockDrag : MonoBehaviour
 {
 	bool isSelected;
 	GameObject objectSelected;
-	int index;
 	RaycastHit hit;
 	Ray ray;
 	bool isDragging;
 	float distance;
 	public float timer;
 	Vector3 force = new Vector3(0f, 0f, 0f);
-	Vector3 oldPosition = new Vector3(0f, 0f, 0f);
 	Vector3 curScreenPoint = new Vector3(0f, 0f, 0f);
 	Vector3 curPosition = new Vector3(0f, 0f, 0f);
 	public bool overlap = true;

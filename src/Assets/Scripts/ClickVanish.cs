@@ -5,9 +5,7 @@ public class ClickVanish : MonoBehaviour
 	bool isSelected;
 	GameObject objectSelected;
 	RaycastHit hit;
-	RaycastHit hit2;
 	Ray ray;
-	Ray ray2;
 
 	void Start()
 	{

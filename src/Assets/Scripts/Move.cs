@@ -2,10 +2,8 @@ using UnityEngine;
 
 public class Move : MonoBehaviour {
 
-    private int i,rotateSpeed = 100;
-    private
-    bool 
-    Drop;
+    private int rotateSpeed = 100;
+    private bool Drop;
 
     Vector3 screenPos, worldPos;
 

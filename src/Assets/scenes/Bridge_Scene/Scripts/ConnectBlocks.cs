@@ -4,19 +4,16 @@ using System.Collections.Generic;
 public class ConnectBlocks : MonoBehaviour
 {
      float timer  ;
-     float timer2 ;
 
      bool noMovment ;
 
      FixedJoint fixedJoint;
-     float enterPoints ;
      Vector3 posOffset = new Vector3 (0f, 0f, 0f);
      Vector3 oldPos = new Vector3 (0f, 0f, 0f);
 
      List<GameObject> touchObjs =new List<GameObject>();
      List<Vector3> touchPoints  =new List<Vector3>();
 
-     Vector3 tempVector =new Vector3(0f, 0f, 0f);
   
    void Start()
    {   
