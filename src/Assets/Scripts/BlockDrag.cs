@@ -9,9 +9,9 @@ public class BlockDrag : MonoBehaviour
 	bool isDragging;
 	float distance;
 	public float timer;
-	Vector3 force = new Vector3(0f, 0f, 0f);
-	Vector3 curScreenPoint = new Vector3(0f, 0f, 0f);
-	Vector3 curPosition = new Vector3(0f, 0f, 0f);
+	Vector3 force = Vector3.zero;
+	Vector3 curScreenPoint = Vector3.zero;
+	Vector3 curPosition = Vector3.zero;
 	public bool overlap = true;
 
 	void Start()
@@ -58,7 +58,7 @@ public class BlockDrag : MonoBehaviour
 			isDragging = false;
 			if (isSelected)
 			{
-				objectSelected.rigidbody.velocity = new Vector3(0f, 0f, 0f);
+				objectSelected.rigidbody.velocity = Vector3.zero;
 			}
 			objectSelected = null;
 			isSelected = false;
@@ -73,8 +73,7 @@ public class BlockDrag : MonoBehaviour
 	void OnMouseMove()
 	{
 		Vector3 screenPoint, worldPoint;
-		Vector3 mousePosition = Input.mousePosition;
-		screenPoint = new Vector3(mousePosition.x, Input.mousePosition.y, 0f);
+		screenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f);
 		worldPoint = Camera.main.ScreenToWorldPoint(screenPoint);
 		worldPoint.z = 0f;
 
@@ -135,8 +134,8 @@ public class BlockDrag : MonoBehaviour
 
 		if (distance < 2f)
 		{
-			force = new Vector3(0f, 0f, 0f);
-			objectSelected.rigidbody.velocity = new Vector3(0f, 0f, 0f);
+			force = Vector3.zero;
+			objectSelected.rigidbody.velocity = Vector3.zero;
 		}
 
 		Debug.DrawRay(objectSelected.transform.position, force);

@@ -8,8 +8,8 @@ public class ConnectBlocks : MonoBehaviour
      bool noMovment ;
 
      FixedJoint fixedJoint;
-     Vector3 posOffset = new Vector3 (0f, 0f, 0f);
-     Vector3 oldPos = new Vector3 (0f, 0f, 0f);
+     Vector3 posOffset = Vector3.zero;
+     Vector3 oldPos = Vector3.zero;
 
      List<GameObject> touchObjs =new List<GameObject>();
      List<Vector3> touchPoints  =new List<Vector3>();
